@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace AggregationAdsSDK
+{
+	/// <summary>
+	/// This class has no members.
+	/// </summary>
+	public class AggregatioBannerAdAndroid
+	{
+	}
+}
