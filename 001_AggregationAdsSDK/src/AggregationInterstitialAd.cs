@@ -63,8 +63,7 @@ namespace AggregationAdsSDK
 
         public static void ValidateIntergration()
         {
-            // This creates the video ad receiver, not the interstitial one.
-            AggregationVideoAd.InitReceiver();
+            InitReceiver();
                 Debug.Log("AggregationInterstitialAd:ValidateIntergration");
         }
 
@@ -72,22 +71,24 @@ namespace AggregationAdsSDK
         {
         }
 
-        /// <summary>
-        /// The listeners passed in are not stored, so they never fire from this overload.
-        /// </summary>
         public static void ShowCache(string blockid, Action<string, string> interstitialAdDidPresentListener, Action<string, string> interstitialAdDidDismissListener, Action<string, string, string> interstitialAdShowFailListener)
         {
+            InitReceiver();
+
+            InterstitialAdDidPresentListener = interstitialAdDidPresentListener;
+            InterstitialAdDidDismissListener = interstitialAdDidDismissListener;
+            InterstitialAdShowFailListener = interstitialAdShowFailListener;
         }
 
         public static void Preload(string blockid)
         {
         }
 
-        /// <summary>
-        /// The listener passed in is not stored.
-        /// </summary>
         public static void Preload(string blockid, Action<string, string, string> interstitialAdLoadFailListener)
         {
+            InitReceiver();
+
+            InterstitialAdLoadFailListener = interstitialAdLoadFailListener;
         }
 
         public static bool IsAvailable(string blockid)

@@ -249,7 +249,7 @@ namespace AggregationAdsSDK
         }
 
         //VideoAdDidClosedListener
-        public static void SetVideoAdDidClosedCallback(string message)
+        public void SetVideoAdDidClosedCallback(string message)
         {
             if (videoAdDidClosedListener != null)
               {

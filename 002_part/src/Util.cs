@@ -267,17 +267,16 @@ public class Util : MonoBehaviour
 		WaitForEndOfFrame m_endFrame = new WaitForEndOfFrame();
 
 		int m_count = 0;
-		// Only the first half of the row is walked as a start index: for a row of 8, m_count runs
-		// 0..3 and reads pairs (0,1),(1,2),(2,3),(3,4), so offsets overlap. Level must be 1..3;
-		// higher throws IndexOutOfRange, and row 0 holds one element, which reading m_count+1
-		// would exceed.
+		// Each row holds (x, y) pairs, so m_count counts pairs: for a row of 8 it runs 0..3 and
+		// reads elements (0,1),(2,3),(4,5),(6,7). Level must be 1..3; higher throws
+		// IndexOutOfRange, and row 0 holds one element, which reading a pair would exceed.
 		int m_arrayLength = shakeList[_level].Length >> 1;
 
 		while (Time.time <= m_endTime)
 		{
-			// x uses row[m_count], y uses row[m_count+1], so with level 1 the sequence is
-			// (1,-1),(-1,0),(0,0),(0,-1) and then wraps.
-			_action(_initPos.x + shakeList[_level][m_count] , _initPos.y + shakeList[_level][m_count + 1]);
+			// x uses row[m_count * 2], y uses row[m_count * 2 + 1], so with level 1 the sequence is
+			// (1,-1),(0,0),(-1,1),(0,0) and then wraps.
+			_action(_initPos.x + shakeList[_level][m_count * 2] , _initPos.y + shakeList[_level][m_count * 2 + 1]);
 			m_count++;
 			if (m_count >= m_arrayLength)
 			{
@@ -313,7 +312,7 @@ public class Util : MonoBehaviour
 		{
 			for (int i = 0; i < m_length; i++)
 			{
-				_action[i](_initPos[i].x + shakeList[_level][m_count], _initPos[i].y + shakeList[_level][m_count + 1]);
+				_action[i](_initPos[i].x + shakeList[_level][m_count * 2], _initPos[i].y + shakeList[_level][m_count * 2 + 1]);
 			}
 			m_count++;
 			if (m_count >= m_arrayLength)
