@@ -17,7 +17,7 @@ namespace UnityEngine
         public readonly List<string> Calls = new List<string>();
         readonly Dictionary<string, object> fields = new Dictionary<string, object>();
 
-        public AndroidJavaObject(string className, params object[] args)
+        public AndroidJavaObject(string className)
         {
             this.className = className;
         }

@@ -49,9 +49,7 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
     }
 
-    public class Behaviour : Component { }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -98,7 +96,6 @@ namespace UnityEngine
         {
             T component = (T)Activator.CreateInstance(typeof(T), true);
             component.gameObject = this;
-            component.name = name;
             components.Add(component);
             // Unity runs Awake inside AddComponent.
             Invoke(component, "Awake");

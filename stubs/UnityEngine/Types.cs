@@ -85,9 +85,9 @@ namespace UnityEngine
 
     public class RectTransform : Transform { }
 
-    public class Camera : Behaviour { }
+    public class Camera : Component { }
 
-    public class Canvas : Behaviour
+    public class Canvas : Component
     {
         public Camera worldCamera;
     }
