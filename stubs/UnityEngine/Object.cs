@@ -63,19 +63,19 @@ namespace UnityEngine
     public sealed class Coroutine
     {
         readonly IEnumerator routine;
-        object wait;
         float resumeAt;
 
         internal Coroutine(IEnumerator routine) { this.routine = routine; }
 
-        internal bool Ready => wait is WaitForSeconds || wait is WaitForSecondsRealtime ? Time.time >= resumeAt : true;
+        // null and WaitForEndOfFrame resume in the next frame; the timed waits once their seconds pass.
+        internal bool Ready => Time.time >= resumeAt;
 
         internal bool Step()
         {
             if (!routine.MoveNext()) return false;
-            wait = routine.Current;
-            if (wait is WaitForSeconds s) resumeAt = Time.time + s.seconds;
-            if (wait is WaitForSecondsRealtime r) resumeAt = Time.time + r.seconds;
+            resumeAt = Time.time;
+            if (routine.Current is WaitForSeconds s) resumeAt += s.seconds;
+            if (routine.Current is WaitForSecondsRealtime r) resumeAt += r.seconds;
             return true;
         }
     }
