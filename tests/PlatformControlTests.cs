@@ -62,10 +62,10 @@ public class PlatformControlTests
         Scene.Send("PlatformControl", "AndroidCallUnity", "1");
         Assert.False(AudioListener.pause);
 
-        // A second reward during the cooldown calls back but starts nothing and leaves the sound off.
+        // A second reward during the cooldown calls back and plays the sound again but starts nothing.
         Scene.Send("PlatformControl", "AndroidCallUnity", "MUSIC");
         Scene.Send("PlatformControl", "AndroidCallUnity", "1");
-        Assert.True(AudioListener.pause);
+        Assert.False(AudioListener.pause);
 
         Host.RunFrame(1f);
         Assert.True(Host.HasCoroutines);

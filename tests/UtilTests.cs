@@ -164,6 +164,9 @@ public class UtilTests
         Assert.True(Util.IsEnumDefined<Util.eColorList>(12));
         Assert.False(Util.IsEnumDefined<Util.eColorList>(13));
         Assert.Equal("a-b", Util.StringReplace("a----b", "--", "-"));
+        var doubled = System.Threading.Tasks.Task.Run(() => Util.StringReplace("a-b", "-", "--"));
+        Assert.True(doubled.Wait(5000));
+        Assert.Equal("a--b", doubled.Result);
     }
 
     [Fact]

@@ -64,7 +64,7 @@ public class PlatformControl : MonoBehaviour
 
     public AndroidJavaObject GetAndroidObject()
     {
-        AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        using AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
         return jo;
     }
@@ -99,14 +99,14 @@ public class PlatformControl : MonoBehaviour
     //CALL SDK 在调用一个SDK Android方法的时候
     public void UnityCallAndroid(params object[] args)
     {
-        AndroidJavaObject jo = GetAndroidObject();
+        using AndroidJavaObject jo = GetAndroidObject();
         jo.Call("UnityCallAndroid", args[0].ToString());
 
     }
 
     public void NativeCallBack(string adIndex)
     {
-        AndroidJavaObject jo = GetAndroidObject();
+        using AndroidJavaObject jo = GetAndroidObject();
         jo.Call("NativeCallBack", adIndex);
     }
 
@@ -132,14 +132,14 @@ public class PlatformControl : MonoBehaviour
                 break;
             case "1":
                 sdkCallBack(true);//激励视频播放
-                // Only the first reward starts the cooldown; later rewards still call back but
-                // start no second timer until ADSTIME sets isVideoPlay again.
+                // Only the first reward starts the cooldown; later rewards still call back and
+                // play the sound again but start no second timer until ADSTIME sets isVideoPlay again.
                 if (isVideoPlay)
                 {
                     isVideoPlay = false;
                     StartCoroutine(ADSTIME());
-                    AudioManager.Instance.SetAdsMutePlay();
                 }
+                AudioManager.Instance.SetAdsMutePlay();
                 break;
             case "0":
                 sdkCallBack(false);//激励视频未播放

@@ -184,10 +184,11 @@ public class Util : MonoBehaviour
 	// 文字列の置き換えメソッド
 	public static string StringReplace(string _text, string _old, string _new) {
 		// Repeats until no match remains, so a replacement that yields _old again is replaced
-		// again; if _new contains _old this never ends. An empty _old also never ends, since
-		// IndexOf of an empty string is 0.
+		// again; if _new contains _old one pass is made, as more would never end. An empty _old
+		// makes Replace throw.
 		while(_text.IndexOf(_old) >= 0) {
 			_text = _text.Replace(_old, _new);
+			if (_new.IndexOf(_old) >= 0) break;
 		}
 		return _text;
 	}
@@ -632,10 +633,10 @@ public class Util : MonoBehaviour
 		}
 
 		//--- 端末情報取得 ------------------------------------------
-		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		using AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 		//----------------------------------------------------------
-		AndroidJavaObject metrics = new AndroidJavaObject("android.util.DisplayMetrics");
+		using AndroidJavaObject metrics = new AndroidJavaObject("android.util.DisplayMetrics");
 		currentActivity.Call<AndroidJavaObject>("getWindowManager").Call<AndroidJavaObject>("getDefaultDisplay").Call("getMetrics", metrics);
 		// Average of horizontal and vertical DPI; requires an Android activity, so this fails in
 		// the editor or on other platforms.
@@ -777,7 +778,7 @@ public class Util : MonoBehaviour
 	//Androidからもってきました
 	//Activityの情報
 	public static AndroidJavaObject GetCurrentActivity () {
-		AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		using AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 
 		return currentActivity;

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         // The stand-in device's display density and SDK version; a test may set them.
         public static float Xdpi = 160f;
@@ -46,6 +46,9 @@ namespace UnityEngine
             }
             return default;
         }
+
+        // The stand-in holds no JNI reference, so there is nothing to release.
+        public void Dispose() { }
 
         public T Get<T>(string fieldName) => fields.TryGetValue(fieldName, out object value) ? (T)value : default;
     }
