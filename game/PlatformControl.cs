@@ -65,8 +65,7 @@ public class PlatformControl : MonoBehaviour
     public AndroidJavaObject GetAndroidObject()
     {
         using AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-        return jo;
+        return cls_UnityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
     }
 
 

@@ -411,8 +411,7 @@ public class Util : MonoBehaviour
 	/// </summary>
 	public static List<T> FindList<T>(List<T> _list, Predicate<T> _obj)
 	{
-		List<T> _retList = _list.FindAll(_obj);
-		return _retList;
+		return _list.FindAll(_obj);
 	}
 
 	public static void RemoveList<T>(List<T> _list, Predicate<T> _obj)
@@ -425,8 +424,7 @@ public class Util : MonoBehaviour
 	/// </summary>
 	public static List<TOutPut> ConvertList<T, TOutPut>(List<T> _list, Converter<T, TOutPut> _obj)
 	{
-		List<TOutPut> _retList = _list.ConvertAll<TOutPut>(_obj);
-		return _retList;
+		return _list.ConvertAll<TOutPut>(_obj);
 	}
 
 	#endregion
@@ -532,8 +530,7 @@ public class Util : MonoBehaviour
 	 */
 	public static float GetScrennRate()
 	{
-		float a = Screen.height / 960.0f;
-		return a;
+		return Screen.height / 960.0f;
 	}
 
 	/// <summary>
@@ -549,9 +546,7 @@ public class Util : MonoBehaviour
 
 	public static T GetSafeComponent<T>(GameObject _obj)
 	{
-		T _component = _obj.GetComponent<T>();
-
-		return _component;
+		return _obj.GetComponent<T>();
 	}
 
 	/// <summary>
@@ -779,9 +774,7 @@ public class Util : MonoBehaviour
 	//Activityの情報
 	public static AndroidJavaObject GetCurrentActivity () {
 		using AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
-
-		return currentActivity;
+		return unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
 	}
 
 	//--- Android権限取得 ---//
@@ -790,8 +783,7 @@ public class Util : MonoBehaviour
 	//Contextの情報
 	public static AndroidJavaObject GetCurrentContext () {
 		// The application context from the current activity, not the activity itself.
-		AndroidJavaObject context = GetCurrentActivity ().Call<AndroidJavaObject>("getApplicationContext");
-		return context;
+		return GetCurrentActivity ().Call<AndroidJavaObject>("getApplicationContext");
 	}
 
 	//--- Android権限取得 ---//

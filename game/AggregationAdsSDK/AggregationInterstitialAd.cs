@@ -45,8 +45,7 @@ namespace AggregationAdsSDK
         /// </summary>
         public static void InitSDK(string appkey)
         {
-            string versionString = Application.unityVersion;
-            Debug.Log("Version of the runtime: " + versionString);
+            Debug.Log("Version of the runtime: " + Application.unityVersion);
         }
 
         public static void SetDefaultLogPrint(bool isEnable)
