@@ -227,7 +227,7 @@ public class Util : MonoBehaviour
 
 		AspectX = Screen.width / wk;
 		AspectY = Screen.height / wk;
-		AspectRate = (float)AspectX / (float)AspectY;
+		AspectRate = (float)AspectX / AspectY;
     }
     //ネットワークチェックメソッド プレイヤーの端末の通信状態を判断する
     //未接続だったらfalse それ以外はtrueを返す
@@ -510,7 +510,7 @@ public class Util : MonoBehaviour
 	public static void ChangeAspect(int _changeHeight)
 	{
 		// 分母は縦サイズ
-		float height = (float)_changeHeight / (float)Screen.height;
+		float height = (float)_changeHeight / Screen.height;
 
 		// Widthが広い場合でも高さが変化しないように最大値を1に固定
 		if( height > 1.0f)

@@ -260,7 +260,7 @@ namespace AggregationAdsSDK
         //* LoadFailed
         public void SetLoadFailCallback(string message)
         {
-            if ((InterstitialAdLoadFailListener) != null)
+            if (InterstitialAdLoadFailListener != null)
             {
                 // Three-part format "blockid<&&>positionid<&&>errormsg". With fewer than two
                 // separators, strList[2] throws.
@@ -277,7 +277,7 @@ namespace AggregationAdsSDK
         public void SetShowFailCallback(string message)
         {
 
-            if ((InterstitialAdShowFailListener) != null)
+            if (InterstitialAdShowFailListener != null)
             {
                 var  strList = System.Text.RegularExpressions.Regex.Split(message, "<&&>", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 var blockid = strList[0];
@@ -292,7 +292,7 @@ namespace AggregationAdsSDK
         public void SetDidPresentCallback(string message)
         {
 
-            if ((InterstitialAdDidPresentListener) != null)
+            if (InterstitialAdDidPresentListener != null)
             {
                 // Two-part format "blockid<&&>positionid". Any further parts are ignored.
                 var  strList = System.Text.RegularExpressions.Regex.Split(message, "<&&>", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -307,7 +307,7 @@ namespace AggregationAdsSDK
         public void SetDidDismissCallback(string message)
         {
 
-            if ((InterstitialAdDidDismissListener) != null)
+            if (InterstitialAdDidDismissListener != null)
             {
                 var  strList = System.Text.RegularExpressions.Regex.Split(message, "<&&>", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                 var blockid = strList[0];
