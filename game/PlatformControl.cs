@@ -113,14 +113,14 @@ public class PlatformControl : MonoBehaviour
     {
         // Messages are underscore-separated, e.g. "channel_xyz_30" sets channel to "xyz" and
         // adsTime to 30; a non-numeric third part makes int.Parse throw.
-        string[] xys=value.Split('_');
-        switch(xys[0])
+        string[] parts=value.Split('_');
+        switch(parts[0])
         {
             case "channel"://渠道信息
-                if (xys.Length > 1)
-                    channel = xys[1];
-                if (xys.Length > 2)
-                    adsTime = int.Parse(xys[2]);
+                if (parts.Length > 1)
+                    channel = parts[1];
+                if (parts.Length > 2)
+                    adsTime = int.Parse(parts[2]);
                 break;
             case "CLICK":
                 nativeCallBack(value);//原生广告点击

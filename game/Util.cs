@@ -455,7 +455,7 @@ public class Util : MonoBehaviour
 		// 1以上か-一以下はアークコサインが定義域外
 		if (cosTheta > 1 || cosTheta < -1)
 		{
-			// Nanw
+			// NaN
 			return 0.0f;
 		}
 
@@ -510,20 +510,20 @@ public class Util : MonoBehaviour
 	public static void ChangeAspect(int _changeHeight)
 	{
 		// 分母は縦サイズ
-		float height = (float)_changeHeight / Screen.height;
+		float rate = (float)_changeHeight / Screen.height;
 
 		// Widthが広い場合でも高さが変化しないように最大値を1に固定
-		if( height > 1.0f)
+		if( rate > 1.0f)
 		{
-			height = 1.0f;
+			rate = 1.0f;
 		}
 
 		// 変化させた比率をかける
-		int width = (int)(Screen.width * height);
-		int zHeight = (int)(Screen.height * height);
+		int width = (int)(Screen.width * rate);
+		int height = (int)(Screen.height * rate);
 
 		// Applies in full screen mode at a refresh rate of 15.
-		Screen.SetResolution(width, zHeight, true, 15); // trueが書き換え対象
+		Screen.SetResolution(width, height, true, 15); // trueが書き換え対象
 	}
 	/*
 	 * 解像度の比率を求めるメソッド
@@ -663,9 +663,9 @@ public class Util : MonoBehaviour
 		Vector2 pixels = GetPixelRequiredTargetSize2D(_mm);
 		// Pixels per unit of scale; dividing the required pixels by this gives the scale that
 		// reaches the physical size.
-		float wx_ = _size.x / _scale.x;
-		float wy_ = _size.y / _scale.y;
-		return new Vector2(pixels.x / wx_, pixels.y / wy_);
+		float pixelsPerScaleX = _size.x / _scale.x;
+		float pixelsPerScaleY = _size.y / _scale.y;
+		return new Vector2(pixels.x / pixelsPerScaleX, pixels.y / pixelsPerScaleY);
 	}
 
 	public static float GetDisplayPixelRequiredTargetSize(float _mm)
@@ -792,10 +792,10 @@ public class Util : MonoBehaviour
 	//(呼び出し先のオブジェクト名?, 成功時のメソッド名, 失敗時のメソッド名)
 	//呼び出し先のオブジェクト名は呼び出してほしい、ゲームオブジェクトをインスペクターで指定
 	//成功時、失敗時なんだけど、パーミッションの許可を得る行為、許可しない場合の処理を指定
-	public static void PermissionResultSet (string _objectName, string _onPermit, string _notPremit) {
+	public static void PermissionResultSet (string _objectName, string _onPermit, string _notPermit) {
 		// The activity must implement the method named by SET_PERMISSION_METHOD, taking the object
 		// name and the two callback method names as strings.
-		GetCurrentActivity().Call(SET_PERMISSION_METHOD, _objectName,  _onPermit, _notPremit);
+		GetCurrentActivity().Call(SET_PERMISSION_METHOD, _objectName,  _onPermit, _notPermit);
 	}
 
 	//--- Android権限取得 ---//
