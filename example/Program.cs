@@ -1,4 +1,4 @@
-// The start: plays Unity's part and the phone's. It loads the scene, registers listeners that
+// Example program: plays Unity's part and the phone's. It loads the scene, registers listeners that
 // print what reaches them, asks for the ad ids given as arguments, and delivers each line of
 // standard input ("GameObjectName Method message") as a native message, one frame after each.
 using System;
